@@ -53,10 +53,10 @@ namespace DorbeRex
                     break;
                 }
 
-                if(pName.Equals(app_opt.Name,StringComparison.OrdinalIgnoreCase)) break;
+                if(pName.Equals(app_opt.Name,StringComparison.OrdinalIgnoreCase)) return(app_opt);
             }
 
-            return(app_opt);
+            return(null);
         }
 
 		internal static void ScanArguments(APP_DATA pAppData,List<APP_OPTION> pOptions)
@@ -106,11 +106,11 @@ namespace DorbeRex
                             {
                                 for(int j=0;j<opt.NoValues;j++)
                                 {
-                                    // Missing trailing values are tolerated, but i still advances
-                                    // once per value read. int.Parse and float.Parse use the
+                                    // Missing trailing values are tolerated; i advances once per
+                                    // value read. int.Parse and float.Parse use the
                                     // current culture and throw on bad input.
-                                    if(i+j+1>=pAppData.ArgC) break;
-                                    string arg1Str = pAppData.ArgV[i+j+1];
+                                    if(i+1>=pAppData.ArgC) break;
+                                    string arg1Str = pAppData.ArgV[i+1];
                                     switch(opt.Type)
                                     {
     						    	    case 1: opt.Values.Add(int.Parse(arg1Str));   opt.Status=1; break;
