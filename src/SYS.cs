@@ -581,15 +581,18 @@ namespace DorbeRex
                 if(!filePath.StartsWith(basePath,StringComparison.OrdinalIgnoreCase)) continue;
                 string dirPath = System.IO.Path.GetDirectoryName(filePath);
                 if(!Directory.Exists(dirPath)) Directory.CreateDirectory(dirPath);
+                // A folder entry ("name/") has no data: its folder is made above and nothing is
+                // written or counted.
+                if(entry.IsDirectory) continue;
                 // An existing file is deleted first because File.OpenWrite does not truncate, and
                 // a shorter entry would otherwise leave old bytes at the end.
                 if(File.Exists(filePath)) File.Delete(filePath);
                 FileStream zipExport = File.OpenWrite(filePath);
-                for(long i=0;i<size;i++)
+                for(long i=0;i<size || size<0;i++)
                 {
                     // Copies one byte per loop, Size times; an entry whose Size is unknown
-                    // (negative) writes nothing and leaves an empty file.
-                    zipStream.Read(buffer,0,1);
+                    // (negative) is copied until its data ends.
+                    if(zipStream.Read(buffer,0,1)<1) break;
                     zipExport.Write(buffer,0,1);
                 }
                 zipExport.Close();
@@ -669,10 +672,10 @@ namespace DorbeRex
                 
                 foreach(string fileName in fileNames)
                 {
-                    // Entry names are made relative by removing folderName wherever it occurs in
+                    // Entry names are made relative by removing folderName from the front of
                     // the full path. With "C:\data" and "C:\data\sub\a.txt" the entry becomes
                     // "sub\a.txt".
-                    string newFileName = fileName.Replace(folderName,"");
+                    string newFileName = fileName.Substring(folderName.Length);
                     if(newFileName.StartsWith(@"\")) newFileName = newFileName.Substring(1);
                     ICSharpCode.SharpZipLib.Zip.ZipEntry zipEntry = new ICSharpCode.SharpZipLib.Zip.ZipEntry(newFileName);
                     zipEntry.DateTime = DateTime.Now;

@@ -73,14 +73,15 @@ namespace DorbeRex
         }
 
         [Fact]
-        public void DecompressToPath_ReplacesFilesAndSkipsEntriesOutsideFolder()
+        public void DecompressToPath_ReplacesFilesMakesFoldersAndSkipsEntriesOutsideFolder()
         {
             string folder = Fresh.NewFolder();
             Directory.CreateDirectory(folder + "/out");
             File.WriteAllText(folder + "/out/a.txt", "a much longer old text");
-            MemoryStream zip = new MemoryStream();
+            MemoryStream zip = new Unseekable();
             using (ZipOutputStream output = new ZipOutputStream(zip))
             {
+                output.PutNextEntry(new ZipEntry("empty/"));
                 foreach (string name in new[] { "../evil.txt", "a.txt" })
                 {
                     output.PutNextEntry(new ZipEntry(name));
@@ -92,6 +93,13 @@ namespace DorbeRex
             Assert.Equal(1, SYS.DecompressToPath(zip.ToArray(), Fresh.Win(folder + "/out")));
             Assert.Equal("new", File.ReadAllText(folder + "/out/a.txt"));
             Assert.False(File.Exists(folder + "/evil.txt"));
+            Assert.True(Directory.Exists(folder + "/out/empty"));
+        }
+
+        // Written to a stream that cannot seek, entries leave their sizes unknown in the headers.
+        class Unseekable : MemoryStream
+        {
+            public override bool CanSeek { get { return false; } }
         }
     }
 }
