@@ -49,7 +49,6 @@ namespace DorbeRex
                 // found.
                 if(app_opt.Name.Length==0)
                 {
-                    app_opt = null;
                     break;
                 }
 
