@@ -135,9 +135,7 @@ namespace DorbeRex
         {
             if(_env_init==0) return;
 
-			string str = pName + "=" + pValue;
-
-            SetEnvironment(str);
+            SetEnvironment(pName + "=" + pValue);
         }
 
         internal static void SetEnvironment(string pValue)
@@ -166,7 +164,7 @@ namespace DorbeRex
             
             string cfgPath = SYS.AddFilename(pExePath,"BYCADWIN.CFG");
 
-			if(File.Exists(cfgPath)==true)
+			if(File.Exists(cfgPath))
 			{
                 StreamReader stream = new StreamReader(cfgPath);
 
@@ -195,7 +193,7 @@ namespace DorbeRex
         {
             if(_env_init==0) return(null);
 
-			int slen = (int)pName.Length;
+			int slen = pName.Length;
 
 		    for(int i=0;i<_env_count;i++)
 		    {
@@ -383,24 +381,22 @@ namespace DorbeRex
 
 			for(i=0;i<cnt;i++)
 			{
-				lang_name = pExePath;
-
 				string src = lang_arr[i];
 				int winmode = pAppData.WinMode;
 
 				// A "(D)" prefix is stripped from the name, and WinMode is forced to 0 while that
 				// file loads, then restored.
-				if(lang_arr[i].StartsWith("(D)"))
+				if(src.StartsWith("(D)"))
 				{
-					lang_name = _make_lang_name(lang_name,pCode,src.Substring(3));
+					lang_name = _make_lang_name(pExePath,pCode,src.Substring(3));
 					pAppData.WinMode = 0;
 				}
 				else
 				{
-					lang_name = _make_lang_name(lang_name,pCode,src);
+					lang_name = _make_lang_name(pExePath,pCode,src);
 				}
 				lang_count += _lang_load_file(lang_name,pCountOnly,pAppData);
-				if(lang_arr[i].StartsWith("(D)"))
+				if(src.StartsWith("(D)"))
 				{
 					pAppData.WinMode = winmode;
 				}
@@ -414,26 +410,23 @@ namespace DorbeRex
             _lang_count = 0;
 
 			pCountOnly = 0;
-			lang_count=0;
 
 			for(i=0;i<cnt;i++)
 			{
-				lang_name = pExePath;
-
 				string src = lang_arr[i];
 				int winmode = pAppData.WinMode;
 
-				if(lang_arr[i].StartsWith("(D)"))
+				if(src.StartsWith("(D)"))
 				{
-					lang_name = _make_lang_name(lang_name,pCode,src.Substring(3));
+					lang_name = _make_lang_name(pExePath,pCode,src.Substring(3));
 					pAppData.WinMode = 0;
 				}
 				else
 				{
-					lang_name = _make_lang_name(lang_name,pCode,src);
+					lang_name = _make_lang_name(pExePath,pCode,src);
 				}
-				lang_count += _lang_load_file(lang_name,pCountOnly,pAppData);
-				if(lang_arr[i].StartsWith("(D)"))
+				_lang_load_file(lang_name,pCountOnly,pAppData);
+				if(src.StartsWith("(D)"))
 				{
 					pAppData.WinMode = winmode;
 				}
@@ -448,16 +441,14 @@ namespace DorbeRex
 
             int pCountOnly = 1;
 
-			int lang_count = 0;
-			lang_count += _lang_load_array(pTexts,pCountOnly);
+			int lang_count = _lang_load_array(pTexts,pCountOnly);
 
             _lang_values = new List<_lang_value>(lang_count);
             for(int i=0;i<lang_count;i++) _lang_values.Add(new _lang_value());
             _lang_count = 0;
 
 			pCountOnly = 0;
-			lang_count=0;
-			lang_count += _lang_load_array(pTexts,pCountOnly);
+			_lang_load_array(pTexts,pCountOnly);
 
 			_lang_init = 1;
 		}
@@ -467,7 +458,7 @@ namespace DorbeRex
             if(_lang_init==0) return(pText);
             if(pText==null) return(null);
 
-			int pTextLen = (int)pText.Length;
+			int pTextLen = pText.Length;
 
 		    for(int i=0;i<_lang_count;i++)
 		    {
@@ -625,7 +616,7 @@ namespace DorbeRex
         internal static byte[] CompressFromPath(string pathName,string tempFileName,bool keepTempFile)
         {
             if(tempFileName==null) tempFileName = System.IO.Path.GetTempFileName();
-            int count = CompressFolder(pathName,"*",tempFileName);
+            CompressFolder(pathName,"*",tempFileName);
             byte[] bytes = File.ReadAllBytes(tempFileName);
             if(!keepTempFile) File.Delete(tempFileName);
             return(bytes);
@@ -634,7 +625,7 @@ namespace DorbeRex
         internal static byte[] CompressFilesFromPath(string pathName,string searchPattern)
         {
             string tempFileName = System.IO.Path.GetTempFileName();
-            int count = CompressFolder(pathName,searchPattern,tempFileName);
+            CompressFolder(pathName,searchPattern,tempFileName);
             byte[] bytes = File.ReadAllBytes(tempFileName);
             File.Delete(tempFileName);
             return(bytes);
