@@ -560,11 +560,11 @@ namespace DorbeRex
             ICSharpCode.SharpZipLib.Zip.ZipInputStream zipStream = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(zipInput);
             ICSharpCode.SharpZipLib.Zip.ZipEntry entry = null;
             byte[] buffer = new byte[4096];
-            string basePath = System.IO.Path.GetFullPath(outPath + "\\");
+            string basePath = System.IO.Path.GetFullPath(outPath + SLASH);
             while((entry = zipStream.GetNextEntry())!=null)
             {
                 long size = entry.Size;
-                string filePath = System.IO.Path.GetFullPath(outPath + "\\" + entry.Name);
+                string filePath = System.IO.Path.GetFullPath(outPath + SLASH + entry.Name);
                 // Entries whose names resolve outside the output folder (for example through
                 // "..\") are skipped, so extraction stays inside outPath. The trailing backslash
                 // on basePath keeps a sibling folder such as "out2" from matching "out".
@@ -666,7 +666,7 @@ namespace DorbeRex
                     // the full path. With "C:\data" and "C:\data\sub\a.txt" the entry becomes
                     // "sub\a.txt".
                     string newFileName = fileName.Substring(folderName.Length);
-                    if(newFileName.StartsWith(@"\")) newFileName = newFileName.Substring(1);
+                    if(newFileName.StartsWith(SLASH)) newFileName = newFileName.Substring(1);
                     ICSharpCode.SharpZipLib.Zip.ZipEntry zipEntry = new ICSharpCode.SharpZipLib.Zip.ZipEntry(newFileName);
                     zipEntry.DateTime = DateTime.Now;
                     zipEntry.IsUnicodeText = true;
