@@ -376,7 +376,7 @@ namespace DorbeRex
 			string[] lang_arr = pAppData.LangFile.Split(new char[]{','});
 			cnt = lang_arr.Length;
 
-			int pCountOnly = 1;
+			int countOnly = 1;
 			int lang_count=0;
 
 			for(i=0;i<cnt;i++)
@@ -395,7 +395,7 @@ namespace DorbeRex
 				{
 					lang_name = _make_lang_name(pExePath,pCode,src);
 				}
-				lang_count += _lang_load_file(lang_name,pCountOnly,pAppData);
+				lang_count += _lang_load_file(lang_name,countOnly,pAppData);
 				if(src.StartsWith("(D)"))
 				{
 					pAppData.WinMode = winmode;
@@ -409,7 +409,7 @@ namespace DorbeRex
             for(i=0;i<lang_count;i++) _lang_values.Add(new _lang_value());
             _lang_count = 0;
 
-			pCountOnly = 0;
+			countOnly = 0;
 
 			for(i=0;i<cnt;i++)
 			{
@@ -425,7 +425,7 @@ namespace DorbeRex
 				{
 					lang_name = _make_lang_name(pExePath,pCode,src);
 				}
-				_lang_load_file(lang_name,pCountOnly,pAppData);
+				_lang_load_file(lang_name,countOnly,pAppData);
 				if(src.StartsWith("(D)"))
 				{
 					pAppData.WinMode = winmode;
@@ -439,16 +439,16 @@ namespace DorbeRex
 		{
 			if(_lang_init==1) return;
 
-            int pCountOnly = 1;
+            int countOnly = 1;
 
-			int lang_count = _lang_load_array(pTexts,pCountOnly);
+			int lang_count = _lang_load_array(pTexts,countOnly);
 
             _lang_values = new List<_lang_value>(lang_count);
             for(int i=0;i<lang_count;i++) _lang_values.Add(new _lang_value());
             _lang_count = 0;
 
-			pCountOnly = 0;
-			_lang_load_array(pTexts,pCountOnly);
+			countOnly = 0;
+			_lang_load_array(pTexts,countOnly);
 
 			_lang_init = 1;
 		}
@@ -458,7 +458,7 @@ namespace DorbeRex
             if(_lang_init==0) return(pText);
             if(pText==null) return(null);
 
-			int pTextLen = pText.Length;
+			int textLen = pText.Length;
 
 		    for(int i=0;i<_lang_count;i++)
 		    {
@@ -467,7 +467,7 @@ namespace DorbeRex
 				// Comparing lengths first skips most entries cheaply. Ids are matched
 				// case-sensitively, and the first match wins. An unknown text, or any text before
 				// initialisation, is returned unchanged.
-				if(value.IdLen != pTextLen) continue;
+				if(value.IdLen != textLen) continue;
                 if(string.Compare(value.Id,pText)==0) return(value.Value);
 		    }
             return(pText);
